@@ -36,15 +36,15 @@ namespace JiggleIt
                 {
                     curLocation = Control.MousePosition;
 
-                    Rectangle bounds = Screen.GetBounds(curLocation);
+                    Rectangle bounds = SystemInformation.VirtualScreen;
 
-                    // ABSOLUTE coordinates run 0 to 65535 across the screen. On a 1920-wide
-                    // screen, X=960 gives 960*65535/1920 = 32767, the same spot, so the pointer
-                    // does not visibly move.
-                    int x = curLocation.X * 65535 / bounds.Width;
-                    int y = curLocation.Y * 65535 / bounds.Height;
+                    // With VIRTUALDESK, ABSOLUTE coordinates run 0 to 65535 across the whole
+                    // virtual desktop, from its top-left corner. On a 1920-wide desktop, X=960
+                    // gives 960*65535/1920 = 32767, the same spot, so the pointer does not visibly move.
+                    int x = (curLocation.X - bounds.X) * 65535 / bounds.Width;
+                    int y = (curLocation.Y - bounds.Y) * 65535 / bounds.Height;
 
-                    mouse_event((int)(MouseEventFlags.ABSOLUTE | MouseEventFlags.MOVE), x, y, 0, 0);
+                    mouse_event((int)(MouseEventFlags.ABSOLUTE | MouseEventFlags.MOVE | MouseEventFlags.VIRTUALDESK), x, y, 0, 0);
                 }
                 Thread.Sleep(10 * 1000);
             }
@@ -72,6 +72,7 @@ namespace JiggleIt
             MIDDLEUP = 64,
             MOVE = 1,
             ABSOLUTE = 32768,
+            VIRTUALDESK = 16384,
             RIGHTDOWN = 8,
             RIGHTUP = 16
         }

@@ -7,7 +7,7 @@ void mouse_event(int dwFlags, int dx, int dy, int dwData, int dwExtraInfo)
     Display *display = XOpenDisplay(NULL);
     if (!display)
         return;
-    if (dwFlags & 1) /* MOVE; ABSOLUTE dx, dy run 0 to 65535 across the screen */
+    if (dwFlags & 1) /* MOVE; ABSOLUTE, VIRTUALDESK dx, dy run 0 to 65535 across the X screen */
     {
         int screen = DefaultScreen(display);
         XTestFakeMotionEvent(display, screen,
