@@ -30,7 +30,7 @@ namespace JiggleIt.Tests
         public void JiggleSendsInputOnlyWhileChecked()
         {
             CheckBox box = (CheckBox)new JiggleIt().Controls[0];
-            // The pointer, at 640,512, stands on a second monitor right of the primary.
+            // The pointer, at 640,512, stands on a monitor 640 px from the desktop's left edge.
             Process.Start(new ProcessStartInfo("xrandr", "--setmonitor right 640/170x1024/270+640+0 none") { UseShellExecute = false }).WaitForExit();
             Point pointer = Control.MousePosition;
             Thread.Sleep(10500);
